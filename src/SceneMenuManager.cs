@@ -18,6 +18,8 @@ public class SceneMenuManager : MonoBehaviour
     void Start()
     {
         sin = Singleton.Instance;
+        sin.LoadSetting();
+        UpdateTotalCoin();
     }
 
     // Update is called once per frame

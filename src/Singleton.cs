@@ -36,6 +36,7 @@ public class Singleton
 		// Returns 0 when no coin total has been saved yet.
 		totalCoin = PlayerPrefs.GetInt(MyConstant.kStoreTotalCoin);
 		Debug.Log ("total coin: " + totalCoin);
+		passCountRewardedVideo = PlayerPrefs.GetInt(MyConstant.kStoreRewardedAdsShow);
 
 	}
 	public void saveTotalCoin(int coin){
