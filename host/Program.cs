@@ -49,14 +49,13 @@ public static class Program {
     /// </summary>
     private static void Wait(float seconds) {
         List<string> shown = Texts();
-        for (int i = 0; i < Math.Round(seconds * 60); i++) {
-            Engine.Frame();
+        Engine.Run(seconds, () => {
             List<string> now = Texts();
             foreach (string text in now.Except(shown)) {
                 Console.WriteLine("  " + Time.time.ToString("F2", CultureInfo.InvariantCulture) + "s " + text);
             }
             shown = now;
-        }
+        });
     }
 
     private static List<string> Texts() {
@@ -66,7 +65,7 @@ public static class Program {
     /// <summary>
     /// The scene, its texts and panels, and in ScenePlay the hero and the enemies queued first.
     /// </summary>
-    public static string Screenshot() {
+    private static string Screenshot() {
         List<string> lines = new List<string> { "== " + Engine.sceneName };
         lines.AddRange(Texts());
         lines.Add("panels: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject.name).Where(n => n.StartsWith("Panel"))));

@@ -21,8 +21,8 @@ namespace UnityEngine {
             GameObject source = original as GameObject ?? (original as Component).gameObject;
             Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
             Clone(source, null, copies);
-            foreach (KeyValuePair<Object, Object> pair in copies) {
-                for (Type t = pair.Key.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component) && t != typeof(Transform) && t != typeof(GameObject); t = t.BaseType) {
+            foreach (KeyValuePair<Object, Object> pair in copies.Where(p => p.Key is Component && !(p.Key is Transform))) {
+                for (Type t = pair.Key.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType) {
                     foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
                         object value = field.GetValue(pair.Key);
                         Object own;
@@ -405,11 +405,7 @@ namespace UnityEngine {
     }
 
     public static class Random {
-        private static System.Random random = new System.Random();
-
-        public static void InitState(int seed) {
-            random = new System.Random(seed);
-        }
+        private static readonly System.Random random = new System.Random();
 
         /// <summary>
         /// The max is excluded.
@@ -470,9 +466,15 @@ namespace UnityEngine {
             Input.mouseDown = false;
         }
 
-        public static void Run(float seconds) {
+        /// <summary>
+        /// Lets the frames of the given seconds pass, calling afterFrame after each.
+        /// </summary>
+        public static void Run(float seconds, Action afterFrame = null) {
             for (int i = 0; i < Math.Round(seconds * 60); i++) {
                 Frame();
+                if (afterFrame != null) {
+                    afterFrame();
+                }
             }
         }
 
