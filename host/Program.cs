@@ -13,10 +13,10 @@ public static class Program {
         Scenes.Load("SceneMenu");
         Console.WriteLine(Screenshot());
         string line;
-        while ((line = Console.ReadLine()) != null && line.Trim() != "quit") {
-            string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        while ((line = Console.ReadLine()?.Trim()) != null && line != "quit") {
+            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             string argument = words.Length > 1 ? words[1] : "";
-            Console.WriteLine("> " + line.Trim());
+            Console.WriteLine("> " + line);
             switch (words.Length == 0 ? "" : words[0]) {
             case "a":
                 Engine.Press(KeyCode.A);

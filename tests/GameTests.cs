@@ -37,10 +37,17 @@ public class GameTests {
         return Find<ScenePlayManager>();
     }
 
-    private static ScenePlayManager PlayAndLose() {
-        ScenePlayManager play = PlayToGo();
+    /// <summary>
+    /// A wrong tap, then time for the dart to reach the hero.
+    /// </summary>
+    private static void Lose() {
         Strike(false);
         Engine.Run(2);
+    }
+
+    private static ScenePlayManager PlayAndLose() {
+        ScenePlayManager play = PlayToGo();
+        Lose();
         return play;
     }
 
@@ -155,8 +162,7 @@ public class GameTests {
         ScenePlayManager play = PlayToGo();
         Strike(true);
         Engine.Run(0.1f);
-        Strike(false);
-        Engine.Run(2);
+        Lose();
         Assert.Contains("CONGRATULATION", play.txtHighScore.text);
         Assert.Equal(1, PlayerPrefs.GetInt(MyConstant.kStoreHighScore));
 
@@ -164,8 +170,7 @@ public class GameTests {
         Engine.Run(2.6f);
         Strike(true);
         Engine.Run(0.1f);
-        Strike(false);
-        Engine.Run(2);
+        Lose();
         Assert.StartsWith("High Score: 1\nCurrent Score: 1\n\n", play.txtHighScore.text);
         Assert.DoesNotContain("CONGRATULATION", play.txtHighScore.text);
         Assert.True(play.txtHighScore.text.Length > "High Score: 1\nCurrent Score: 1\n\n".Length);
@@ -181,8 +186,7 @@ public class GameTests {
         Assert.False(Find<BaseHero>().isDie());
 
         Engine.Run(2.6f);
-        Strike(false);
-        Engine.Run(2);
+        Lose();
         Singleton.Instance.passCountRewardedVideo = MyConstant.cStoreRewardedAdsShowTimeFirst;
         Engine.Click("btnRestartClick");
         Assert.Equal(1, Singleton.Instance.passCountRewardedVideo);
