@@ -119,6 +119,7 @@ public class BaseEnemy : MonoBehaviour
 		enemyHP--;
 		if (enemyHP <= 0) {
 			Singleton.Instance.removeEnemy (this);
+			frameCount = 0;
 			pState = EnemyState.DIE;
 		} else {
 			SetColorByEnemyHP ();

@@ -18,6 +18,11 @@ public class GoogleAdManager : MonoBehaviour {
 		
 	}
 
+	// Releases the native banner, which would otherwise outlive the scene.
+	void OnDestroy () {
+		bannerView.Destroy();
+	}
+
     private void RequestBanner()
     {
         #if UNITY_EDITOR

@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api), an ad service that cannot be had
-// here: no ad server; a banner loads blank at once and nothing is drawn.
+// here: no ad server; a banner loads blank at once and nothing is drawn. Banners stay in shown until
+// destroyed, as native views do.
 using System;
 using System.Collections.Generic;
 
@@ -32,6 +33,7 @@ namespace GoogleMobileAds.Api {
         public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
+        public static List<BannerView> shown = new List<BannerView>();
         private string adUnitId;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) {
@@ -40,9 +42,15 @@ namespace GoogleMobileAds.Api {
 
         public void LoadAd(AdRequest request) {
             Console.WriteLine("[ads] banner loaded, blank: " + adUnitId);
+            shown.Add(this);
             if (OnAdLoaded != null) {
                 OnAdLoaded(this, EventArgs.Empty);
             }
+        }
+
+        public void Destroy() {
+            Console.WriteLine("[ads] banner destroyed: " + adUnitId);
+            shown.Remove(this);
         }
     }
 

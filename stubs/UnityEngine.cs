@@ -546,6 +546,7 @@ namespace UnityEngine {
         }
 
         private static void Destroyed(GameObject go) {
+            go.components.OfType<MonoBehaviour>().Where(b => b.started && !b.destroyed).ToList().ForEach(b => Send(b, "OnDestroy"));
             go.destroyed = true;
             go.components.ForEach(c => c.destroyed = true);
             objects.Remove(go);

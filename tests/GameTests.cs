@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
+using GoogleMobileAds.Api;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -196,11 +197,14 @@ public class GameTests {
 
     [Fact]
     public void MenuButtonReturnsToSceneMenu() {
+        Scenes.Load("SceneMenu");
         PlayAndLose();
         Engine.Click("btnMenuClick");
         Assert.Equal("SceneMenu", Engine.sceneName);
         Assert.NotNull(Find<SceneMenuManager>());
         Assert.Null(Find<ScenePlayManager>());
+        // The first menu's banner went with its scene.
+        Assert.Single(BannerView.shown);
     }
 
     [Fact]
