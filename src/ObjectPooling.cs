@@ -88,7 +88,7 @@ public class ObjectPooling : MonoBehaviour {
         }
 
         if (willGrow) {
-            GameObject go = Instantiate(prefabToPool) as GameObject;
+            GameObject go = Instantiate(prefabToPool);
             go.transform.parent = gameObject.transform;
             go.name = prefabToPool.name;
             pool.Add(go);
@@ -100,7 +100,7 @@ public class ObjectPooling : MonoBehaviour {
     }
 
     private GameObject CreateObjFromPrefab(GameObject prefab) {
-        GameObject go = Instantiate(prefab) as GameObject;
+        GameObject go = Instantiate(prefab);
         go.transform.parent = gameObject.transform;
         go.name = prefab.name;
         pool.Add(go);
