@@ -23,17 +23,17 @@ public class Platform : MonoBehaviour
 
     public void RandomCreate() {
 		// Range with ints excludes the max: 1 to 3 enemies, and a side of 0 or 1.
-		int random = UnityEngine.Random.Range(1,4);
-		int lor = UnityEngine.Random.Range(0,2);
+		int enemyCount = UnityEngine.Random.Range(1,4);
+		int side = UnityEngine.Random.Range(0,2);
 		Vector3 pos = transform.position;
-        if (lor == 0) {
+        if (side == 0) {
             fingerState = Singleton.FingerState.LEFT;
             transform.position = new Vector3(-1.36f, pos.y, pos.z);
         } else {
             fingerState = Singleton.FingerState.RIGHT;
 			transform.position = new Vector3(1.36f,pos.y, pos.z);
 		}
-		for(int i = 0; i < random; i++) {
+		for(int i = 0; i < enemyCount; i++) {
 			CreateAEnemy(i);
 		}
 	}
