@@ -438,7 +438,7 @@ namespace UnityEngine {
         public static void Frame() {
             frameCount++;
             if (pendingScene != null) {
-                objects.ToList().ForEach(Destroyed);
+                objects.Where(go => go.transform.parent == null).ToList().ForEach(Destroyed);
                 behaviours.Clear();
                 destroys.Clear();
                 sceneName = pendingScene;
